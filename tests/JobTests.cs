@@ -49,14 +49,14 @@ public class JobTests {
 
 	[Fact]
 	public void ReplySetsTheStateAndCloseOnlyCloses () {
-		Go ("click", "mouse 585 300", "click", "wait 1.5", "button 1");
-		Assert.Equal (0, Example.player.state);
-		Assert.False (Example.plate.content.activeSelf);
-		Assert.False (Example.master.isPaused);
-		Go ("click", "wait 0.1", "button 2");
+		Go ("click", "mouse 585 300", "click", "wait 1.5", "button 2");
 		Assert.Equal (1, Example.player.state);
 		Assert.Equal (1, ((CanHover)Object.FindObjectsOfType (typeof (CanHover)) [0]).dialogueState);		//Mara
 		Assert.EndsWith ("| Mara: \"I'm Mara. The yard is through the door.\" [Thanks]", Go ("click", "wait 0.1"));
+		Go ("button 1");
+		Assert.Equal (1, Example.player.state);
+		Assert.False (Example.plate.content.activeSelf);
+		Assert.False (Example.master.isPaused);
 	}
 
 	[Fact]
