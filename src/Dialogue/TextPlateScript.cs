@@ -63,10 +63,10 @@ public class TextPlateScript : MonoBehaviour {
 		master.PauseGame ();																//pause the game so the player doesn't keep moving to something seen in dialogue
 	}
 	
-	public void CloseTextPlate(int i, bool b, string s, bool b2, Transform t) {				//all this stuff is passed from a button
-		if (i != 0) {																		//then, unless it's the one that just closes
-			currentCharacter.dialogueState = i;												//it changes the dialogue state
-			master.player.GetComponent<PlayerScript> ().state = i;							//on both the player and the "speaker" character
+	public void CloseTextPlate(int goToState, bool changeScene, string changeToScene, bool hideChar, Transform pos) {	//all this stuff is passed from a button
+		if (goToState != 0) {																//then, unless it's the one that just closes
+			currentCharacter.dialogueState = goToState;										//it changes the dialogue state
+			master.player.GetComponent<PlayerScript> ().state = goToState;					//on both the player and the "speaker" character
 			currentCharacter = null;														//then deselects
 		}
 
@@ -74,12 +74,12 @@ public class TextPlateScript : MonoBehaviour {
 
 		master.UnpauseGame ();																//unpauses the game
 
-		if (b) {
-			master.player.gameObject.transform.position = t.position;						//if character is moved anywhere, it happens here
-			if(b2){																			//if he should disappear
+		if (changeScene) {
+			master.player.gameObject.transform.position = pos.position;						//if character is moved anywhere, it happens here
+			if(hideChar){																	//if he should disappear
 				master.player.gameObject.SetActive(false);									//that happens here
 			}
-			SceneManager.LoadScene(s);														//lastly, the scene transition happens if it should
+			SceneManager.LoadScene(changeToScene);											//lastly, the scene transition happens if it should
 		}
 	}
 
