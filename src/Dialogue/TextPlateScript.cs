@@ -27,8 +27,7 @@ public class TextPlateScript : MonoBehaviour {
 		}
 		Object[] ms = FindObjectsOfType(typeof(MasterScript));
 		foreach (Object o in ms) {
-			MasterScript m = (MasterScript)o;
-			this.master = m;
+			master = (MasterScript)o;
 			break;
 		}
 	}

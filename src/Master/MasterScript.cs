@@ -19,8 +19,7 @@ public class MasterScript : MonoBehaviour {
 		}
 		Object[] cams = FindObjectsOfType(typeof(Camera));
 		foreach (Object c in cams) {
-			Camera cam = (Camera)c;
-			this.cam = cam;
+			cam = (Camera)c;
 			break;
 		}
 	}

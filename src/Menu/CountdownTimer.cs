@@ -28,8 +28,7 @@ public class CountdownTimer : MonoBehaviour {
 			if(enablePlayerAgain){
 				Object[] ms = FindObjectsOfType(typeof(MasterScript));
 				foreach (Object o in ms) {
-					MasterScript m = (MasterScript)o;
-					this.m = m;
+					m = (MasterScript)o;
 					m.player.gameObject.SetActive(true);
 					break;
 				}

@@ -30,9 +30,8 @@ public class PlayerScript : MonoBehaviour {
 		}
 		Object[] tps = FindObjectsOfType(typeof(TextPlateScript));
 		foreach (Object o in tps) {
-			TextPlateScript t = (TextPlateScript)o;
-						this.textPlate = t;
-						break;
+			textPlate = (TextPlateScript)o;
+			break;
 		}
 	}
 
