@@ -44,8 +44,7 @@ public class MasterScript : MonoBehaviour {
 		if (isPaused == false) {
 			Plane floor = new Plane (Vector3.forward, new Vector3 (0, 0, 4));			//Plane used for 3D depth with 2D objects. 
 																						//Change Y axis position to move along Z axis, otherwise just click the level.
-			Ray directRay;
-			directRay = cam.ScreenPointToRay (Input.mousePosition);						//draws a line through Screen to World space
+			Ray directRay = cam.ScreenPointToRay (Input.mousePosition);					//draws a line through Screen to World space
 
 			float rayDistance;															//finds the coordinate of the line with the plane
 			if (floor.Raycast (directRay, out rayDistance)) {
