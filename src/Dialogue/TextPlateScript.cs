@@ -74,7 +74,7 @@ public class TextPlateScript : MonoBehaviour {
 		master.UnpauseGame ();																//unpauses the game
 
 		if (changeScene) {
-			master.player.gameObject.transform.position = pos.position;						//if character is moved anywhere, it happens here
+			master.player.position = pos.position;											//if character is moved anywhere, it happens here
 			if(hideChar){																	//if he should disappear
 				master.player.gameObject.SetActive(false);									//that happens here
 			}

@@ -25,7 +25,7 @@ public class MasterScript : MonoBehaviour {
 	}
 
 	void Awake(){
-		DontDestroyOnLoad(transform.gameObject);		//makes sure this HUD object isn't destroyed if Scene is switched
+		DontDestroyOnLoad(gameObject);					//makes sure this HUD object isn't destroyed if Scene is switched
 	}
 
 	public void PauseGame(){
@@ -65,7 +65,7 @@ public class MasterScript : MonoBehaviour {
 				if (Input.GetMouseButtonDown (0)) {											//if the left mouse button is clicked, move the player
 					if (Physics.Raycast (directRay, out hit)) {
 						if (hit.collider.gameObject.GetComponent<CanHover> ()) {
-							playerScript.InteractOrder (hit.collider.gameObject.transform);
+							playerScript.InteractOrder (hit.collider.transform);
 						}
 					} else {
 						playerScript.MoveOrder (whereToGo.x);

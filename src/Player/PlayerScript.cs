@@ -36,7 +36,7 @@ public class PlayerScript : MonoBehaviour {
 	}
 
 	void Awake(){
-		DontDestroyOnLoad(transform.gameObject);		//makes sure this HUD object isn't destroyed if Scene is switched
+		DontDestroyOnLoad(gameObject);					//makes sure this HUD object isn't destroyed if Scene is switched
 	}
 
 	public void MoveOrder(float x){						//function used to call the movement algorithm externally -I get north/south orders for walking from it
