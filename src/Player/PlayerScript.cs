@@ -73,7 +73,8 @@ public class PlayerScript : MonoBehaviour {
 						SceneManager.LoadScene (interactTarget.GetComponent<CanHover> ().leadsTo);
 						myTransform.position = interactTarget.GetComponent<CanHover>().pos.position;
 					}
-					isMoving = false;			isInteracting = false;
+					isMoving = false;
+					isInteracting = false;
 				}
 			}
 		} 
@@ -87,7 +88,8 @@ public class PlayerScript : MonoBehaviour {
 				myTransform.position += new Vector3 (movementSpeed * Time.deltaTime, 0, 0);
 			}
 			else {									//if it's close enough to the target, go back to idle
-				isMoving = false;				isInteracting = false;
+				isMoving = false;
+				isInteracting = false;
 			}
 		}
 	}
